@@ -1,0 +1,41 @@
+using TMPro;
+using UnityEngine;
+
+public class EndTurnButtonBehavior : MonoBehaviour
+{
+    public static string END_TURN_TEXT = "End Turn";
+    public static string WAIT_UNTIL_TURN_TEXT = "OTHER PLAYER'S TURN";
+
+    public TextMeshProUGUI text;
+
+    public TurnManager turnManager;
+
+    void Start()
+    {}
+
+    // Update is called once per frame
+    void Update()
+    {
+        // The turn number prefixes both labels, e.g. turn 3 shows "(T3) End Turn".
+        string whomsTurn = "(T" + turnManager.GetTurnNumber() + ") ";
+        if (turnManager.GetWhoseTurn().playerSOAsset.turnMaker == TurnMakerTypes.AI)
+        {
+            text.text = whomsTurn + WAIT_UNTIL_TURN_TEXT;
+            return;
+        }
+
+        text.text = whomsTurn + END_TURN_TEXT;
+        bool isMyPlayer = turnManager.GetWhoseTurn().GetIsMyPlayer();
+    }
+
+    public void EndTurn()
+    {
+        Audio.instance.UIButtonSoundPlay();
+        // Only a human player's turn can be ended from this button; during an AI turn a click just
+        // plays the sound.
+        if (turnManager.GetWhoseTurn().playerSOAsset.turnMaker == TurnMakerTypes.Human)
+        {
+            turnManager.EndTurn();
+        }
+    }
+}

@@ -1,0 +1,30 @@
+using UnityEngine;
+
+public class TakeDamageCommand : Command
+{
+    int currentHP;
+    UnitLogic unitLogic;
+
+    public TakeDamageCommand(int currentHP,UnitLogic unitLogic)
+    {
+        this.currentHP = currentHP;
+        this.unitLogic = unitLogic;
+    } 
+    
+    public override void StartCommandExecution()
+    {
+        VisualBlock();
+        base.StartCommandExecution();
+    }
+       
+    private void VisualBlock()
+    {
+        GameObject unitGameObject;
+        UnitVisual.unitGameObjectsByID.TryGetValue(unitLogic.uniqueID, out unitGameObject);
+        unitGameObject.GetComponent<UnitVisual>().UpdateHealth(currentHP);
+        Audio.instance.SoundEffectsPlay("hitSound");
+    }
+
+
+
+}
