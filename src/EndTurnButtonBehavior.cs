@@ -33,7 +33,7 @@ public class EndTurnButtonBehavior : MonoBehaviour
         Audio.instance.UIButtonSoundPlay();
         // Only a human player's turn can be ended from this button; during an AI turn a click just
         // plays the sound.
-        if (turnManager.GetWhoseTurn().playerSOAsset.turnMaker == TurnMakerTypes.Human)
+        if (turnManager.GetWhoseTurn().playerSOAsset.turnMaker == TurnMakerTypes.Player)
         {
             turnManager.EndTurn();
         }

@@ -15,6 +15,6 @@ public class MoveButtonBehavior : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        string key = userInputManager.lastPressedUIKey; 
+        string key = userInputManager.lastPressedUIKey.ToString();
     }
 }

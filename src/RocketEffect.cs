@@ -45,7 +45,7 @@ public class RocketEffect : WeaponEffect
         if (targetNeighbor != null)
         {
             unitLogic.remainingActionPoints += 1;
-            GlobalSettings.instance.tableLogic.MoveUnitLogicToTileLogic(unitLogic, targetNeighbor);
+            GlobalSettings.instance.tableLogic.MoveUnitLogicToTileLogic(unitLogic, targetNeighbor, false);
         }
 
     }

@@ -357,7 +357,7 @@ public class TableLogic
         PortLogic portLogicOfAttackerPort = attacker.DirectionToPortLogic(directionOfAttackerPort);
 
         //check to make sure the port holds a melee weapon
-        if (portLogicOfAttackerPort.weaponLogic != null && portLogicOfAttackerPort.weaponLogic.weaponSOAsset.weaponType == WeaponSOAsset.WeaponType.MeleeWeapon)
+        if (portLogicOfAttackerPort.weaponLogic != null && portLogicOfAttackerPort.weaponLogic.weaponSOAsset.weaponType == WeaponType.Melee)
         {
             successfulAttack = victim;
         }
@@ -367,7 +367,7 @@ public class TableLogic
         PortLogic portLogicOfVictimPort = victim.DirectionToPortLogic(directionOfVictimPort);
 
         //check to make sure the port holds a melee weapon
-        if (portLogicOfVictimPort.weaponLogic != null && portLogicOfVictimPort.weaponLogic.weaponSOAsset.weaponType == WeaponSOAsset.WeaponType.MeleeWeapon && successfulAttack == null)
+        if (portLogicOfVictimPort.weaponLogic != null && portLogicOfVictimPort.weaponLogic.weaponSOAsset.weaponType == WeaponType.Melee && successfulAttack == null)
         {
             successfulAttack = attacker;
         }

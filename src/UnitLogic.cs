@@ -323,7 +323,7 @@ public class UnitLogic : TileOccupier
 
         if (this.remainingHealthPoints <= 0)
         {
-            GlobalSettings.instance.tableLogic.DestroyUnitLogic(this);
+            GlobalSettings.instance.tableLogic.DestroyUnitLogic(this, true);
         }
     }
 }

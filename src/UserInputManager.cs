@@ -77,7 +77,7 @@ public class UserInputManager : MonoBehaviour
         if (Input.GetMouseButtonDown(1))
         {
             if(GlobalSettings.instance.CanControlThisPlayer(TurnManager.instance.GetWhoseTurn()))
-            TurnManager.instance.GetWhoseTurn().DeselectUnitLogic();
+            TurnManager.instance.GetWhoseTurn().DeselectUnitLogic(true);
         }
 
         // This runs after MouseOverTile, so a left click with M held as the last key still moves
@@ -101,6 +101,7 @@ public class UserInputManager : MonoBehaviour
 
     private void MouseOverTile(TileLogic tileLogic)
     {
+        GlobalSettings.instance.toolTipBox.UpdateText(tileLogic.GetToolTip());
         PlayerLogic whoseTurn = TurnManager.instance.GetWhoseTurn();
 
         UnitLogic unitLogic = null;

@@ -1,0 +1,5 @@
+public enum TurnMakerTypes
+{
+    Player,
+    AI
+}
