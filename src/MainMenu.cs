@@ -1,3 +1,4 @@
+using Assets.Scripts.Logic;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -184,6 +185,7 @@ public class MainMenu : MonoBehaviour
     TileLogic.tileLogicsByID.Clear();
     PortLogic.portLogicsByID.Clear();
     ItemLogic.itemLogicsByID.Clear();
+    ProjectileLogic.ProjectileLogicsByID.Clear();
 
     IDFactory.ResetIDs();
     IDHolder.ClearIDHoldersList();       
