@@ -99,7 +99,7 @@ public class TileLogic : ToolTippable
         string Tips = "";
 
         //populate the missing action points, and occupying data sentence
-        if (IsOccupied())
+        if (tileOccupier != null)
         {
             if(tileOccupier.GetType() == typeof(UnitLogic)){
                 UnitLogic unit = (UnitLogic)tileOccupier;
