@@ -116,6 +116,7 @@ public class TableLogic
             }
             if (candidateTile.itemLogic != null)
             {
+                new DestroyItemCommand(candidateTile.itemLogic).AddToQueue();
                 candidateTile.itemLogic = null;
             }
             candidateTile.SetDead();
