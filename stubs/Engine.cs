@@ -84,6 +84,7 @@ namespace UnityEngine
             sceneToLoad = null;
             activeScene = "";
             hovered = null;
+            Input.mousePosition = Vector3.zero;
             quitRequested = false;
         }
 

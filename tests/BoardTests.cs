@@ -71,7 +71,7 @@ namespace Tests
             Click(second.tileLogic);
             Assert.False(Part<Transform>(first, "Selection").gameObject.activeSelf);
             Assert.True(Part<Transform>(second, "Selection").gameObject.activeSelf);
-            Assert.Same(second, Turn.GetSelectedUnit());
+            Assert.True(second == Turn.GetSelectedUnit());
 
             Do("rclick " + At(second.tileLogic));
             Assert.Null(Turn.GetSelectedUnit());
@@ -104,7 +104,7 @@ namespace Tests
             Click(germ.tileLogic);
             Do("key M");
             Click(Tile(5, 5));
-            Assert.Same(germ, Tile(5, 0).tileOccupier);
+            Assert.True(germ == Tile(5, 0).tileOccupier);
 
             Do("key M");
             Click(Tile(5, 2));
@@ -113,7 +113,7 @@ namespace Tests
             Assert.Equal(3, shown.GetComponent<LineRenderer>().positionCount);
             Assert.NotNull(GameObject.Find("Target(Clone)"));
             Do("wait 2");
-            Assert.Same(germ, Tile(5, 2).tileOccupier);
+            Assert.True(germ == Tile(5, 2).tileOccupier);
             Assert.Null(Tile(5, 0).tileOccupier);
             Assert.Equal(1, germ.remainingActionPoints);
             Assert.Equal("1", Part<TextMeshProUGUI>(germ, "AP").text);
@@ -151,7 +151,7 @@ namespace Tests
             Assert.Null(Tile(6, 2).itemLogic);
             Assert.False(ItemVisual.itemGameObjectsByID.ContainsKey(item.uniqueID));
             GameObject portShown = PortVisual.portGameObjectsByID[port.uniqueID];
-            Assert.Same(portShown.transform, WeaponVisual.weaponGameObjectsByID[port.weaponLogic.uniqueID].transform.parent);
+            Assert.True(portShown.transform == WeaponVisual.weaponGameObjectsByID[port.weaponLogic.uniqueID].transform.parent);
             Assert.False(portShown.GetComponent<SpriteRenderer>().enabled);
             Assert.All(germ.portLogics.Where(p => p != port), p => Assert.Null(p.weaponLogic));
         }
@@ -169,7 +169,7 @@ namespace Tests
                 Do(turns[i], "wait 0.6");
                 Direction expected = i % 2 == 0 ? Direction.Right : Direction.UpperRight;
                 Assert.Equal(expected, port.assignedDirection);
-                Assert.Same(port, germ.portLogics[(int)expected]);
+                Assert.True(port == germ.portLogics[(int)expected]);
                 double angle = (60 - 60 * (int)expected) * Math.PI / 180;
                 Vector3 offset = PortVisual.portGameObjectsByID[port.uniqueID].transform.position - Place(germ.tileLogic);
                 Assert.Equal(0.5 * Math.Cos(angle), offset.x, 3);

@@ -19,8 +19,8 @@ namespace Tests
 
             Do("button Credits", "button Back", "wait 0.1");
             Assert.Equal("MainMenu", SceneManager.GetActiveScene().name);
-            Assert.Same(music, AudioMenu.instance);
-            Assert.Same(choice, GameChoice.instance);
+            Assert.True(music == AudioMenu.instance);
+            Assert.True(choice == GameChoice.instance);
             Assert.True(Shown<MainMenu>("Canvas").AudioMenu == null);
 
             Do("button Play", "button Vs Player", "wait 0.1");

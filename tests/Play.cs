@@ -19,6 +19,12 @@ namespace Tests
         protected Play()
         {
             Console.SetOut(printed);
+            Fresh();
+        }
+
+        /// <summary>Forgets the last game, as a new run of the program would start without it.</summary>
+        protected static void Fresh()
+        {
             new GameObject().AddComponent<MainMenu>().ClearGame();
             Engine.Reset();
         }
