@@ -25,9 +25,7 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
-            GameObject source = original as GameObject ?? (original as Component).gameObject;
-            GameObject clone = Engine.Clone(source, position, rotation);
-            return original is GameObject ? clone as T : clone.GetComponent<T>();
+            return Engine.Clone(original as GameObject, position, rotation) as T;
         }
 
         /// <summary>Takes effect at the end of the frame, or after the delay.</summary>
