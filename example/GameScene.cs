@@ -46,6 +46,7 @@ namespace Example
 
             settings.ZoomSpeed = 1f;
             settings.PanSpeed = 10f;
+            settings.CameraPanBoundary = 10f;
             settings.tableWidth = 10;
             settings.tableHeight = 8;
             settings.numGermsPerSide = 3;
