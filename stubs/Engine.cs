@@ -125,7 +125,7 @@ namespace UnityEngine
 
         internal static void Destroy(Object target, float delay)
         {
-            if (target is object) doomed.Add((target, Time.time + delay));
+            if (target is not null) doomed.Add((target, Time.time + delay));
         }
 
         private static void Kill(GameObject go)
