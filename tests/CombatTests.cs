@@ -36,8 +36,12 @@ namespace Tests
         private static (UnitLogic germ, Direction d) Find(Func<TileLogic, Direction, bool> fits)
         {
             foreach (UnitLogic germ in Germs(Turn))
+            {
                 foreach (Direction d in Settings.indexToTileNeighborDirection)
+                {
                     if (fits(germ.tileLogic, d)) return (germ, d);
+                }
+            }
             throw new InvalidOperationException("no germ fits");
         }
 
@@ -78,7 +82,9 @@ namespace Tests
             {
                 Do("wait 0.03");
                 for (int i = 0; i < germs.Length; i++)
+                {
                     shaken[i] |= UnitVisual.unitGameObjectsByID[germs[i].uniqueID].transform.localScale != Vector3.one;
+                }
             }
             return shaken;
         }
@@ -159,21 +165,6 @@ namespace Tests
             Assert.Equal(0.75f, Bar(enemy), 3);
         }
 
-        [Fact]
-        public void ClickOnAnEnemyFacedByASpikePopsItAndTakesItsTile()
-        {
-            StartGame();
-            (UnitLogic germ, UnitLogic enemy, Direction d) = Neighbours();
-            TileLogic target = enemy.tileLogic;
-            Arm(germ, d, Settings.spikeWeapon);
-            Click(germ.tileLogic);
-            Click(target);
-            Do("wait 3");
-            Assert.False(Germs(Turn.otherPlayer).Contains(enemy));
-            Assert.False(UnitVisual.unitGameObjectsByID.ContainsKey(enemy.uniqueID));
-            Assert.Equal(germ.uniqueID, Occupant(target));
-        }
-
         /// <summary>Each germ has a spike, in the port facing the other or in the next port round.</summary>
         [Theory]
         [InlineData(false, true, "attacker")]
@@ -191,6 +182,7 @@ namespace Tests
             Do("wait 3");
             Assert.Equal(popped != "attacker", Germs(Turn).Contains(germ));
             Assert.Equal(popped != "victim", Germs(Turn.otherPlayer).Contains(enemy));
+            Assert.Equal(popped != "victim", UnitVisual.unitGameObjectsByID.ContainsKey(enemy.uniqueID));
             Assert.Equal(popped == "none" ? germ.uniqueID : null, Occupant(home));
             Assert.Equal((popped == "victim" ? germ : enemy).uniqueID, Occupant(target));
         }

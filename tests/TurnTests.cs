@@ -45,6 +45,16 @@ namespace Tests
             foreach (UnitLogic other in Germs(germ.playerLogic).Where(u => u != germ)) Table.DestroyUnitLogic(other, true);
         }
 
+        /// <summary>Ends the turn by that command: the side's message and label show, and its turn starts.</summary>
+        private static void PassedTo(PlayerLogic side, string command)
+        {
+            Do(command);
+            Assert.Equal(Name(side), Name(Turn));
+            Assert.Equal(Name(side) + "'s Turn", Messages.messageText.text);
+            Assert.Equal("PLAYER: " + Name(side), Messages.playerMessageText.text);
+            Do("wait 2");
+        }
+
         [Fact]
         public void EndTurn_SpaceAndButtonPassTheTurnToTheOtherSide()
         {
@@ -58,20 +68,12 @@ namespace Tests
             Do("wait 1"); // the shot's first step plays before the next turn's message
             Assert.Equal("(T1) End Turn", EndTurnText);
 
-            Do("key Space");
-            Assert.Equal(Name(second), Name(Turn));
-            Assert.Equal(Name(second) + "'s Turn", Messages.messageText.text);
-            Assert.Equal("PLAYER: " + Name(second), Messages.playerMessageText.text);
-            Do("wait 2");
+            PassedTo(second, "key Space");
             Assert.Equal("(T1) End Turn", EndTurnText);
             Assert.Equal(0, gunner.remainingActionPoints);
             Assert.Equal(fired, spore.tileLogic.GetLocation());
 
-            Do("button End Turn");
-            Assert.Equal(Name(first), Name(Turn));
-            Assert.Equal(Name(first) + "'s Turn", Messages.messageText.text);
-            Assert.Equal("PLAYER: " + Name(first), Messages.playerMessageText.text);
-            Do("wait 2");
+            PassedTo(first, "button End Turn");
             Assert.Equal("(T2) End Turn", EndTurnText);
             Assert.Equal(3, gunner.remainingActionPoints);
             Assert.Equal(next, spore.tileLogic.GetLocation());
