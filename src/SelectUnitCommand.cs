@@ -22,7 +22,7 @@ public class SelectUnitCommand : Command
 
     private void VisualSelectUnit()
     {
-        if (unitLogic == null)
+        if (unitLogic == null || unitLogic.tileLogic == null)
         {
             Debug.Log("Cannot select null unit");
             return;
