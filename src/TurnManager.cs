@@ -44,9 +44,9 @@ public class TurnManager : MonoBehaviour
     {
         //tell player object it is its turn
         //The player object will then tell all its child units it is their turn
-        player.turnMaker.OnTurnStart();
-
         whoseTurn = player;
+
+        player.turnMaker.OnTurnStart();
     }
 
     public void OnGameStart()
