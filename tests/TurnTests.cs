@@ -156,6 +156,27 @@ namespace Tests
         }
 
         [Fact]
+        public void AI_LosingItsLastGermsToTheRingsLetsBlueWinAndKeepPlaying()
+        {
+            StartGame("Vs AI"); // Red, the AI, begins
+            Do("wait 6");
+            Click(Tile(3, 6)); // Blue's germ walks to the centre, which no ring kills
+            Do("key M");
+            Click(Tile(3, 4));
+            Do("wait 3");
+            for (int turn = 1; turn <= 5; turn++)
+            {
+                Do("button End Turn", "wait 9"); // a germ of the AI's, selected for its turn, dies in that turn's ring
+            }
+            Assert.Empty(Germs(Side("Red")));
+            Assert.Equal("Blue Wins!", Messages.permMessageText.text);
+            Assert.DoesNotContain("Error:", Printed);
+
+            Do("button End Turn", "wait 1");
+            Assert.Equal("Blue", Name(Turn));
+        }
+
+        [Fact]
         public void AI_ChoosesAnyOfItsGermsAndMovesOnlyToAFreeTileInReach()
         {
             HashSet<int> chosen = new HashSet<int>();
