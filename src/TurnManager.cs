@@ -42,10 +42,10 @@ public class TurnManager : MonoBehaviour
     }
     public void SetWhoseTurn(PlayerLogic player)
     {
-        //tell player object it is its turn
-        //The player object will then tell all its child units it is their turn
         whoseTurn = player;
 
+        //tell player object it is its turn
+        //The player object will then tell all its child units it is their turn
         player.turnMaker.OnTurnStart();
     }
 
