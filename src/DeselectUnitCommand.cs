@@ -18,7 +18,7 @@ public class DeselectUnitCommand : Command
     
     private void VisualDeselectUnit()
     {
-        if (unitLogic == null)
+        if (unitLogic == null || unitLogic.tileLogic == null)
         {
             Debug.Log("Cannot visually deselect a null unit");
             return;
