@@ -15,7 +15,7 @@ public class ShowMoveRangeCommand : Command
     {
         GameObject unitGameObject;
 
-        if (!UnitVisual.unitGameObjectsByID.TryGetValue(unitLogic.uniqueID, out unitGameObject))
+        if (!UnitVisual.unitGameObjectsByID.TryGetValue(unitLogic.uniqueID, out unitGameObject) || unitLogic.tileLogic == null)
         {
             base.StartCommandExecution();
             return;
