@@ -171,16 +171,15 @@ public class TurnManager : MonoBehaviour
 
     IEnumerator GameOver()
     {
+        yield return new WaitForSeconds(1.3f);
 
         if (teams.Count == 1)
         {
-            yield return new WaitForSeconds(1.3f);
             MessageManager.Instance.ShowMessage(teams[0] + " Wins!");
         }
 
         if (teams.Count <= 0)
         {
-            yield return new WaitForSeconds(1.3f);
             MessageManager.Instance.ShowMessage("Tie Game!");
         }
     }
