@@ -177,6 +177,19 @@ namespace Tests
         }
 
         [Fact]
+        public void AI_GermsTheRingsKillBeforeTheirQueuedCommandsRunLeaveAWinThenATie()
+        {
+            StartGame("Vs AI", 3);
+            for (int turn = 1; turn <= 12 && Messages.permMessageText.text != "Tie Game!"; turn++)
+            {
+                Do("button End Turn", "wait 9");
+            }
+            Assert.Contains("Red Wins!", Printed);
+            Assert.Equal("Tie Game!", Messages.permMessageText.text);
+            Assert.DoesNotContain("Error:", Printed);
+        }
+
+        [Fact]
         public void AI_ChoosesAnyOfItsGermsAndMovesOnlyToAFreeTileInReach()
         {
             HashSet<int> chosen = new HashSet<int>();
