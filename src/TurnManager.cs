@@ -158,7 +158,7 @@ public class TurnManager : MonoBehaviour
 
     void TestTurns()
     {
-        if (Input.GetKeyDown(KeyCode.Space))
+        if (Input.GetKeyDown(KeyCode.Space) && GlobalSettings.instance.CanControlThisPlayer(whoseTurn))
         {
             EndTurn();
         }

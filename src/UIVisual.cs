@@ -64,6 +64,7 @@ public class UIVisual : MonoBehaviour
     {
         Audio.instance.UIButtonSoundPlay();
         // Same action as the RotateLeft component, plus the button sound.
+        if (GlobalSettings.instance.CanControlThisPlayer(TurnManager.instance.GetWhoseTurn()))
         TurnManager.instance.GetWhoseTurn().RotateUnitLogic(false);
         Debug.Log("The unit rotated to the left");
     }
@@ -71,6 +72,7 @@ public class UIVisual : MonoBehaviour
     public void RotateRight()
     {
         Audio.instance.UIButtonSoundPlay();
+        if (GlobalSettings.instance.CanControlThisPlayer(TurnManager.instance.GetWhoseTurn()))
         TurnManager.instance.GetWhoseTurn().RotateUnitLogic(true);
         Debug.Log("The unit rotated to the right");
     }
@@ -78,8 +80,8 @@ public class UIVisual : MonoBehaviour
     public void Attack()
     {
         Audio.instance.UIButtonSoundPlay();
-        // Ignored when the current player has no selected unit.
-        if (TurnManager.instance.GetWhoseTurn().GetSelectedUnit() != null)
+        // Ignored when the current player has no selected unit or is not played here.
+        if (TurnManager.instance.GetWhoseTurn().GetSelectedUnit() != null && GlobalSettings.instance.CanControlThisPlayer(TurnManager.instance.GetWhoseTurn()))
         {
             TurnManager.instance.GetWhoseTurn().GetSelectedUnit().AttackLogic();
         }

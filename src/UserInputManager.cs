@@ -42,17 +42,17 @@ public class UserInputManager : MonoBehaviour
         }
 
 
-        if (Input.GetKeyDown(KeyCode.D))
+        if (Input.GetKeyDown(KeyCode.D) && GlobalSettings.instance.CanControlThisPlayer(TurnManager.instance.GetWhoseTurn()))
         {
             TurnManager.instance.GetWhoseTurn().RotateUnitLogic(true);
         }
 
-        if (Input.GetKeyDown(KeyCode.A))
+        if (Input.GetKeyDown(KeyCode.A) && GlobalSettings.instance.CanControlThisPlayer(TurnManager.instance.GetWhoseTurn()))
         {
             TurnManager.instance.GetWhoseTurn().RotateUnitLogic(false);
         }
 
-        if (Input.GetKeyDown(KeyCode.S))
+        if (Input.GetKeyDown(KeyCode.S) && GlobalSettings.instance.CanControlThisPlayer(TurnManager.instance.GetWhoseTurn()))
         {
             if(TurnManager.instance.GetWhoseTurn().GetSelectedUnit() != null)
             TurnManager.instance.GetWhoseTurn().GetSelectedUnit().AttackLogic();

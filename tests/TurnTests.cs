@@ -144,10 +144,12 @@ namespace Tests
             Assert.InRange(germs[chosen].remainingActionPoints, 0, 2);
             Assert.NotEqual(before[chosen], germs[chosen].tileLogic.GetLocation());
             Assert.Equal(before.Where((at, i) => i != chosen), Places(germs.Where((u, i) => i != chosen)));
-            Do("button End Turn", "wait 1");
-            Assert.Equal(Name(ai), Name(Turn));
+            PortLogic port = germs[chosen].DirectionToPortLogic(Direction.UpperRight);
+            Do("button End Turn", "key Space", "key D", "wait 3", "button Clockwise", "click 24 3", "wait 1");
+            Assert.Equal(Name(ai), Name(Turn)); // the human may neither end nor turn the AI's germ
+            Assert.Equal(Direction.UpperRight, port.assignedDirection);
 
-            Do("wait 8");
+            Do("wait 5");
             Assert.Equal(Name(human), Name(Turn));
             Assert.Equal("(T2) End Turn", EndTurnText);
             Assert.Equal("PLAYER: " + Name(human), Messages.playerMessageText.text);
