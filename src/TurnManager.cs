@@ -33,7 +33,6 @@ public class TurnManager : MonoBehaviour
     void Update()
     {
         TestTurns();
-        StartCoroutine(GameOver());
     }
 
     public PlayerLogic GetWhoseTurn()
@@ -187,6 +186,7 @@ public class TurnManager : MonoBehaviour
     public void RemoveTeam(string teamName)
     {
         teams.Remove(teamName);
+        StartCoroutine(GameOver());
     }
 
 
