@@ -47,15 +47,17 @@ public class WeaponLogic
     }
 
     /// <summary>
-    /// Destruction is queued once health reaches zero or less.
+    /// Destruction is queued once, by the hit that brings health to zero or less; health then
+    /// stays at zero.
     /// </summary>
     public void TakeDamage(int damage)
     {
         health -= damage;
         if(health <= 0)
         {
+            if (health + damage > 0)
             new DestroyWeaponCommand(this).AddToQueue();
-            health = 50;
+            health = 0;
         }
     }
 }

@@ -216,7 +216,9 @@ namespace Tests
             Assert.Equal(50, shield.weaponLogic.health);
             Do("key Space", "wait 3", "key Space", "wait 3");
             Click(germ.tileLogic);
-            Do("key S", "wait 2");
+            Do("key S");
+            Assert.Equal(0, shield.weaponLogic.health); // broken, until its removal is shown
+            Do("wait 2");
             Assert.True(shield.weaponLogic == null, "the shield is still on");
             Assert.Equal(100, enemy.remainingHealthPoints);
         }
