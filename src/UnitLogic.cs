@@ -78,7 +78,7 @@ public class UnitLogic : TileOccupier
                 {
                     portIDs[0] = portIDs[i];
                 }
-                else if (i == 1)
+                if (i == 1)
                 {
                     portIDs[i] = rememberFirstID; ;
                     continue;
