@@ -43,7 +43,7 @@ public class TableLogic
             tempPath = GeneratePath(target, candidateTile, true);
             if (tempPath != null)
             {
-                if (tempPath.Count <= actionPoints)
+                if (tempPath.Count - 1 <= actionPoints)
                 {
                     paths.Add(tempPath);
                 }
