@@ -28,8 +28,8 @@ public class MainMenu : MonoBehaviour
         // Only AudioSources present on AudioEffects at Start get their volume set.
         audioSourceArray = AudioEffects.GetComponents(typeof(AudioSource));
 
-        // audioMenuMusic stays null when AudioMenu is missing or inactive at Start.
-        if(this.AudioMenu != null && this.AudioMenu.activeInHierarchy)
+        // audioMenuMusic stays null when AudioMenu is missing at Start.
+        if(this.AudioMenu != null)
         audioMenuMusic = this.AudioMenu.GetComponent<AudioSource>();
 
     }
