@@ -21,7 +21,7 @@ public class TakeDamageCommand : Command
     {
         GameObject unitGameObject;
         UnitVisual.unitGameObjectsByID.TryGetValue(unitLogic.uniqueID, out unitGameObject);
-        unitGameObject.GetComponent<UnitVisual>().UpdateHealth(currentHP);
+        unitGameObject.GetComponent<UnitVisual>().UpdateHealth(currentHP, unitLogic.unitSOAsset.healthPoints);
         Audio.instance.SoundEffectsPlay("hitSound");
     }
 

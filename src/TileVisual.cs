@@ -18,7 +18,7 @@ public class TileVisual : MonoBehaviour
     public Sprite defaultSprite, mouseOverSprite;
 
     //colors
-    private Color selectedColor = new Color(0, 215, 241);
+    private Color selectedColor = new Color(0, 215 / 255f, 241 / 255f);
     private Color enemyOccupiedColor = new Color(255, 0, 0);
     private Color playerOccupiedColor = new Color(0, 255, 0);
 

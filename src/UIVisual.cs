@@ -38,7 +38,7 @@ public class UIVisual : MonoBehaviour
 
             rect.RotateAround(weaponTooltipsContainer.transform.position, Vector3.forward, -30 + (-60 * i));
 
-            rect.rotation = new Quaternion(0, 0, 0, 0);
+            rect.rotation = Quaternion.identity;
             // The list order matches the child order, which is the same index that
             // PopulateWeaponTooltip and ResetWeaponTooltip use.
             weaponToolTips.Add(go.GetComponent<WeaponTooltipVisual>());

@@ -61,10 +61,11 @@ public class UnitVisual : MonoBehaviour
     /// Reduces the current unit's based on the current HP
     /// </summary>
     /// <param name="currentHP">current HP of unit</param>
-    public void UpdateHealth(int currentHP)
+    /// <param name="maxHP">HP of the full bar</param>
+    public void UpdateHealth(int currentHP, int maxHP)
     {
         //reduce len
-        healthBarImage.rectTransform.sizeDelta = new Vector2(healthBarSize.x * (currentHP / 100f), healthBarSize.y);
+        healthBarImage.rectTransform.sizeDelta = new Vector2(healthBarSize.x * (currentHP / (float)maxHP), healthBarSize.y);
     }
 
     //UnitLogic on UnitLogic collision callback

@@ -11,7 +11,7 @@ namespace Tests
     /// 1,5, 1,6 and 3,6; flagellums lie on 6,2, 4,3, 4,4 and 6,4.</summary>
     public class BoardTests : Play
     {
-        private static readonly Color Reachable = new Color(0, 215, 241), Enemy = new Color(255, 0, 0), Own = new Color(0, 255, 0);
+        private static readonly Color Reachable = new Color(0, 215 / 255f, 241 / 255f), Enemy = new Color(255, 0, 0), Own = new Color(0, 255, 0);
 
         [Fact]
         public void TheGameStartsWithTheBoardTheGermsOnTheirRingsTheItemsAndTheFirstTurn()
