@@ -86,7 +86,7 @@ public class PlayerLogic
 
     public void RotateUnitLogic(bool clockwise)
     {
-        if (selectedUnitLogic != null)
+        if (selectedUnitLogic != null && GlobalSettings.instance.CanControlThisPlayer(this))
         {
             GlobalSettings.instance.tableLogic.RotateUnitLogic(selectedUnitLogic, clockwise);
         }

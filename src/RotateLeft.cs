@@ -5,7 +5,6 @@ public class RotateLeft : MonoBehaviour
     void OnMouseDown()
     {
         // Counter-clockwise rotation; false is passed as the clockwise flag.
-        if (GlobalSettings.instance.CanControlThisPlayer(TurnManager.instance.GetWhoseTurn()))
         TurnManager.instance.GetWhoseTurn().RotateUnitLogic(false);
         Debug.Log("The unit rotated to the left");
     }

@@ -64,7 +64,6 @@ public class UIVisual : MonoBehaviour
     {
         Audio.instance.UIButtonSoundPlay();
         // Same action as the RotateLeft component, plus the button sound.
-        if (GlobalSettings.instance.CanControlThisPlayer(TurnManager.instance.GetWhoseTurn()))
         TurnManager.instance.GetWhoseTurn().RotateUnitLogic(false);
         Debug.Log("The unit rotated to the left");
     }
@@ -72,7 +71,6 @@ public class UIVisual : MonoBehaviour
     public void RotateRight()
     {
         Audio.instance.UIButtonSoundPlay();
-        if (GlobalSettings.instance.CanControlThisPlayer(TurnManager.instance.GetWhoseTurn()))
         TurnManager.instance.GetWhoseTurn().RotateUnitLogic(true);
         Debug.Log("The unit rotated to the right");
     }

@@ -42,12 +42,12 @@ public class UserInputManager : MonoBehaviour
         }
 
 
-        if (Input.GetKeyDown(KeyCode.D) && GlobalSettings.instance.CanControlThisPlayer(TurnManager.instance.GetWhoseTurn()))
+        if (Input.GetKeyDown(KeyCode.D))
         {
             TurnManager.instance.GetWhoseTurn().RotateUnitLogic(true);
         }
 
-        if (Input.GetKeyDown(KeyCode.A) && GlobalSettings.instance.CanControlThisPlayer(TurnManager.instance.GetWhoseTurn()))
+        if (Input.GetKeyDown(KeyCode.A))
         {
             TurnManager.instance.GetWhoseTurn().RotateUnitLogic(false);
         }
