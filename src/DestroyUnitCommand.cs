@@ -28,14 +28,14 @@ public class DestroyUnitCommand : Command
         }
         UnitVisual.unitGameObjectsByID.Remove(unitLogic.uniqueID);
         
-        foreach (var PortLogic in unitLogic.portLogics)
+        foreach (var portLogic in unitLogic.portLogics)
         {
-            if (PortLogic.weaponLogic != null)
+            if (portLogic.weaponLogic != null)
             {
-                WeaponVisual.weaponGameObjectsByID.Remove((PortLogic.weaponLogic).uniqueID);
+                WeaponVisual.weaponGameObjectsByID.Remove(portLogic.weaponLogic.uniqueID);
             }
 
-            PortVisual.portGameObjectsByID.Remove(PortLogic.uniqueID);
+            PortVisual.portGameObjectsByID.Remove(portLogic.uniqueID);
         }
 
         var unitVisual = unitGameObject.GetComponent<UnitVisual>();

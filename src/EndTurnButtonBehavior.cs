@@ -17,14 +17,14 @@ public class EndTurnButtonBehavior : MonoBehaviour
     void Update()
     {
         // The turn number prefixes both labels, e.g. turn 3 shows "(T3) End Turn".
-        string whomsTurn = "(T" + turnManager.GetTurnNumber() + ") ";
+        string turnPrefix = "(T" + turnManager.GetTurnNumber() + ") ";
         if (turnManager.GetWhoseTurn().playerSOAsset.turnMaker == TurnMakerTypes.AI)
         {
-            text.text = whomsTurn + WAIT_UNTIL_TURN_TEXT;
+            text.text = turnPrefix + WAIT_UNTIL_TURN_TEXT;
             return;
         }
 
-        text.text = whomsTurn + END_TURN_TEXT;
+        text.text = turnPrefix + END_TURN_TEXT;
         bool isMyPlayer = turnManager.GetWhoseTurn().GetIsMyPlayer();
     }
 

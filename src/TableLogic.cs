@@ -350,11 +350,11 @@ public class TableLogic
             return successfulAttack;
         }
         //retrieve the direction of the port on the attacker
-        TileLogic tileBeforeRetrograde = tilesToVictim[tilesToVictim.Count - 2];
+        TileLogic tileBeforeVictim = tilesToVictim[tilesToVictim.Count - 2];
         TileLogic victimsTile = tilesToVictim[tilesToVictim.Count - 1];
 
 
-        Direction directionOfAttackerPort = tileBeforeRetrograde.GetDirectionFromTileLogic(victimsTile);
+        Direction directionOfAttackerPort = tileBeforeVictim.GetDirectionFromTileLogic(victimsTile);
         PortLogic portLogicOfAttackerPort = attacker.DirectionToPortLogic(directionOfAttackerPort);
 
         //check to make sure the port holds a melee weapon
@@ -364,7 +364,7 @@ public class TableLogic
         }
 
         //retrieve the direction of the port on the victim
-        Direction directionOfVictimPort = victimsTile.GetDirectionFromTileLogic(tileBeforeRetrograde);
+        Direction directionOfVictimPort = victimsTile.GetDirectionFromTileLogic(tileBeforeVictim);
         PortLogic portLogicOfVictimPort = victim.DirectionToPortLogic(directionOfVictimPort);
 
         //check to make sure the port holds a melee weapon

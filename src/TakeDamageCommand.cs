@@ -13,11 +13,11 @@ public class TakeDamageCommand : Command
     
     public override void StartCommandExecution()
     {
-        VisualBlock();
+        VisualTakeDamage();
         base.StartCommandExecution();
     }
        
-    private void VisualBlock()
+    private void VisualTakeDamage()
     {
         GameObject unitGameObject;
         UnitVisual.unitGameObjectsByID.TryGetValue(unitLogic.uniqueID, out unitGameObject);

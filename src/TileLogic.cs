@@ -106,17 +106,17 @@ public class TileLogic : ToolTippable
 
                 Tips += (unit.playerLogic.playerSOAsset.name + "'s germ. It has: \n");
 
-                bool emptyHand = false; 
+                bool hasWeapon = false; 
                 foreach(PortLogic portLogic in unit.portLogics)
                 {
                     if (portLogic.weaponLogic != null)
                     {
-                        emptyHand = true;
+                        hasWeapon = true;
                         Tips += "A " + portLogic.weaponLogic.weaponSOAsset.name + "\n";
                     }
                 }
 
-                if (!emptyHand)
+                if (!hasWeapon)
                 {
                     Tips += "Nothing";
                 }
