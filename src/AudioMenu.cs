@@ -37,7 +37,7 @@ public class AudioMenu : MonoBehaviour
         {
             audioSource.enabled = false;
         }
-        else if (SceneManager.GetActiveScene().name != "SampleScene")
+        else
         {
             audioSource.enabled = true;
        }

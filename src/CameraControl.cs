@@ -114,6 +114,6 @@ public class CameraControl : MonoBehaviour
     public void ZoomToTable()
     {
         // The orthographic size is half the visible height, so the view spans twice tableHeight.
-        camera.orthographicSize = (float)GlobalSettings.instance.tableHeight;
+        camera.orthographicSize = GlobalSettings.instance.tableHeight;
     }
 }

@@ -38,7 +38,6 @@ public class DestroyUnitCommand : Command
             PortVisual.portGameObjectsByID.Remove(portLogic.uniqueID);
         }
 
-        var unitVisual = unitGameObject.GetComponent<UnitVisual>();
         
         GameObject.Instantiate(GlobalSettings.instance.deathParticlesGO, unitGameObject.transform.position, unitGameObject.transform.rotation);
 

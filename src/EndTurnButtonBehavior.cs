@@ -25,7 +25,6 @@ public class EndTurnButtonBehavior : MonoBehaviour
         }
 
         text.text = turnPrefix + END_TURN_TEXT;
-        bool isMyPlayer = turnManager.GetWhoseTurn().GetIsMyPlayer();
     }
 
     public void EndTurn()

@@ -26,7 +26,6 @@ public class FireRocketCommand : Command
             Debug.LogError("Could not find rocket GO in weapon GO dictionary");
         }
         
-        var weaponVisualComponent = weaponVisual.GetComponent<WeaponVisual>();
         GameObject particleSystem = GameObject.Instantiate(GlobalSettings.instance.rocketParticlesGO, weaponVisual.transform.position, weaponVisual.transform.rotation);
 
         particleSystem.transform.SetParent(weaponVisual.transform);

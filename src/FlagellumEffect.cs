@@ -28,7 +28,6 @@ public class FlagellumEffect : WeaponEffect
     {
       
         Debug.Log("Doing logic and visual of flagellum event");
-        PortLogic portLogic = weaponLogic.portLogic;
         UnitLogic unitLogic = weaponLogic.portLogic.unitLogic;
 
         int buffNum = weaponLogic.weaponSOAsset.buffNum;

@@ -145,26 +145,26 @@ public class MainMenu : MonoBehaviour
 
 
     //Needed to get rid of cast errors!
-    GameObject[] tiles = GameObject.FindGameObjectsWithTag("Tile"); ;
+    GameObject[] tiles = GameObject.FindGameObjectsWithTag("Tile");
         // Destroy takes effect at the end of the frame, not immediately.
         foreach (GameObject asset in tiles)
         {
             Destroy(asset);
         }
 
-    GameObject[] units = GameObject.FindGameObjectsWithTag("Unit"); ;
+    GameObject[] units = GameObject.FindGameObjectsWithTag("Unit");
         foreach (GameObject asset in units)
         {
             Destroy(asset);
         }
 
-    GameObject[] items = GameObject.FindGameObjectsWithTag("Item"); ;
+    GameObject[] items = GameObject.FindGameObjectsWithTag("Item");
         foreach (GameObject asset in items)
         {
             Destroy(asset);
         }
 
-    GameObject[] projectiles = GameObject.FindGameObjectsWithTag("Projectile"); ;
+    GameObject[] projectiles = GameObject.FindGameObjectsWithTag("Projectile");
         foreach (GameObject asset in projectiles)
         {
             Destroy(asset);

@@ -15,6 +15,5 @@ public class MoveButtonBehavior : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        string key = userInputManager.lastPressedUIKey.ToString();
     }
 }

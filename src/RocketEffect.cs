@@ -28,7 +28,6 @@ public class RocketEffect : WeaponEffect
         Debug.Log("Doing logic and visual of spore lobber Attack event");
         PortLogic portLogic = weaponLogic.portLogic;
         UnitLogic unitLogic = weaponLogic.portLogic.unitLogic;
-        PlayerLogic playerLogic = weaponLogic.portLogic.unitLogic.playerLogic;
 
         Direction oppositeDir;
         if (!GlobalSettings.instance.directionToOppositeDirection.TryGetValue(portLogic.assignedDirection, out oppositeDir))

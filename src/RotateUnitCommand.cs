@@ -51,8 +51,7 @@ public class RotateUnitCommand : Command
             UIVisual.instance.ResetWeaponTooltip(i);
             if (port.weaponLogic != null)
             {
-                var weaponLogicComponent = port.weaponLogic;
-                UIVisual.instance.PopulateWeaponTooltip(i, weaponLogicComponent.weaponSOAsset, weaponLogicComponent.health);
+                UIVisual.instance.PopulateWeaponTooltip(i, port.weaponLogic.weaponSOAsset, port.weaponLogic.health);
             }
             i++;
         }

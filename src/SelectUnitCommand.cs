@@ -49,8 +49,7 @@ public class SelectUnitCommand : Command
         {
             if (port.weaponLogic != null)
             {
-                var weaponLogicComponent = port.weaponLogic;
-                UIVisual.instance.PopulateWeaponTooltip(i, weaponLogicComponent.weaponSOAsset, weaponLogicComponent.health);
+                UIVisual.instance.PopulateWeaponTooltip(i, port.weaponLogic.weaponSOAsset, port.weaponLogic.health);
             }
             i++;
         }

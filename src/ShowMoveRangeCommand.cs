@@ -20,9 +20,6 @@ public class ShowMoveRangeCommand : Command
             base.StartCommandExecution();
             return;
         }
-        GameObject tileGameObject;
-
-        TileVisual.tileGameObjectsByID.TryGetValue(unitLogic.tileLogic.uniqueID, out tileGameObject);
         showVisualMoveRange(unitLogic.tileLogic, unitLogic.remainingActionPoints);
         base.StartCommandExecution();
     }

@@ -80,7 +80,7 @@ public class UnitLogic : TileOccupier
                 }
                 if (i == 1)
                 {
-                    portIDs[i] = rememberFirstID; ;
+                    portIDs[i] = rememberFirstID;
                     continue;
                 }
 
@@ -98,7 +98,7 @@ public class UnitLogic : TileOccupier
                 {
                     portIDs[i] = rememberFirstID;
                 }
-                else if (i != portIDs.Count - 1)
+                else
                 {
                     portIDs[i] = portIDs[i + 1];
                 }
@@ -232,8 +232,6 @@ public class UnitLogic : TileOccupier
     /// </summary>
     public bool AttackedBy(TileLogic attacker)
     {
-        Direction attackFromDir = this.tileLogic.GetDirectionFromTileLogic(attacker);
-        PortLogic portLogic = DirectionToPortLogic(attackFromDir);
         // CanDefend has side effects: it queues the block and damages the shield.
         if (!CanDefend(attacker))
         {

@@ -72,8 +72,7 @@ namespace Assets.Scripts.Logic {
                         tileLogic = destination;
                         destination.tileOccupier = this;
 
-                        MoveProjectileOneTileCommand moveProjectileOneTileCommand = new(this, previousTileLogic, destination);
-                        moveProjectileOneTileCommand.AddToQueue();
+                        new MoveProjectileOneTileCommand(this, previousTileLogic, destination).AddToQueue();
                     } else {
                         GlobalSettings.instance.tableLogic.DestroyProjectileLogic(this, true);
                         break;

@@ -32,7 +32,6 @@ namespace Assets.Scripts.Visual.VisualCommand {
             // Keyed by the logic's uniqueID so later move and destroy commands can find this
             // object. Add throws if the ID is already registered.
             ProjectileVisual.projectileGameObjectByID.Add(projectileLogic.uniqueID, projectileGO);
-            ProjectileVisual projectileVisual = projectileGO.GetComponent<ProjectileVisual>();
 
             Audio.instance.SoundEffectsPlay("shootSound");
         }
