@@ -93,10 +93,10 @@ public class CameraControl : MonoBehaviour
     {
 
         // Worked example for a table 10 wide and 8 high: x = 8.66 + 5.97 = 14.63 and y = 6.
-        float widthOffset1 = GlobalSettings.instance.tableWidth * 1.732f / 2f;
-        float widthOffset2 = GlobalSettings.instance.tableWidth * 1.732f / 2.9f;
+        float widthOffset1 = GlobalSettings.instance.tableWidth * GlobalSettings.instance.xOffset / 2f;
+        float widthOffset2 = GlobalSettings.instance.tableWidth * GlobalSettings.instance.xOffset / 2.9f;
 
-        float heightOffset = (GlobalSettings.instance.tableHeight * 1.5f) / 2;
+        float heightOffset = (GlobalSettings.instance.tableHeight * GlobalSettings.instance.yOffset) / 2;
 
         Vector3 newCameraPosition = new Vector3(widthOffset1 + widthOffset2, heightOffset, transform.position.z);
 
