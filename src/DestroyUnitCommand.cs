@@ -37,7 +37,6 @@ public class DestroyUnitCommand : Command
 
             PortVisual.portGameObjectsByID.Remove(portLogic.uniqueID);
         }
-
         
         GameObject.Instantiate(GlobalSettings.instance.deathParticlesGO, unitGameObject.transform.position, unitGameObject.transform.rotation);
 

@@ -31,7 +31,6 @@ public class DestroyWeaponCommand : Command
     
         WeaponVisual.weaponGameObjectsByID.Remove(weaponLogic.uniqueID);
         
-        
         GameObject.Instantiate(GlobalSettings.instance.deathParticlesGO, weaponGameObject.transform.position, weaponGameObject.transform.rotation);
 
         weaponLogic.portLogic.weaponLogic = null;
